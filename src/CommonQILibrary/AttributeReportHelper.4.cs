@@ -1,4 +1,3 @@
-using QIEngineModels;
 using QIEngineWrapper.Models;
 using System;
 using System.Collections.Generic;
@@ -7,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace CommonQILibrary
 {
-    public class AttributeReportHelper
+    public partial class AttributeReportHelper
     {
         public static string createAccuracyAlphaErrorBetaErrorResultTable(string defaultTitle, List<string> columnNameList,
            AttributeRNRKnownOutputContents attributeRNRKnownResults = null, AttributeRNRKnownSignalOutputContents attributeRNRKnownSignalResults = null)

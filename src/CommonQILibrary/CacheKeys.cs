@@ -1,11 +1,6 @@
-using OfficeOpenXml;
-using Common;
 using QIEngineWrapper.Models;
-using NetOffice.OfficeApi.Enums;
-using NetOffice.ExcelApi;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using static CommonQILibrary.QIGageRnRModel;
 
 namespace CommonQILibrary
 {

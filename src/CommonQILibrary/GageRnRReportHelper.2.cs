@@ -1,5 +1,4 @@
 using System;
-using QIEngineModels;
 using System.Text.RegularExpressions;
 using static QI4A.HTMLManager;
 

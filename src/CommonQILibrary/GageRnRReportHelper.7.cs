@@ -1,4 +1,3 @@
-using ExcelAddIn1;
 using Newtonsoft.Json;
 using NLog;
 using QI4A;
@@ -10,8 +9,6 @@ using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using static CommonQILibrary.GageRnRService;
-using static QI4A.CMMExcelAddIn;
 
 namespace CommonQILibrary
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QIEngineWrapper.Models;
 using NLog;
-using CommonLibrary.QIStatLibrary;
 using QI4A;
 
 namespace CommonQILibrary
