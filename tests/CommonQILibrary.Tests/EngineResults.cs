@@ -32,8 +32,8 @@ internal static class EngineResults
         new { DegreeOfFreedom = df, SumOfSquares = ss, MeanSquares = ms, F = f, P = p };
 
     static object GageRNR(string grr, string ev, string av, string pv, string tv, bool crossed = false) => crossed
-        ? new { TotalGageRNR = Component(grr, tv), Repeatability = Component(ev, tv), Reproducibility = Component(av, tv), Operators = Component(av, tv), SamplesCrossOperators = Component("0.05", tv), PartToPart = Component(pv, tv), TotalVariation = Component(tv, tv) }
-        : new { TotalGageRNR = Component(grr, tv), Repeatability = Component(ev, tv), Reproducibility = Component(av, tv), Operators = (object)null, SamplesCrossOperators = (object)null, PartToPart = Component(pv, tv), TotalVariation = Component(tv, tv) };
+        ? (object)new { TotalGageRNR = Component(grr, tv), Repeatability = Component(ev, tv), Reproducibility = Component(av, tv), Operators = Component(av, tv), SamplesCrossOperators = Component("0.05", tv), PartToPart = Component(pv, tv), TotalVariation = Component(tv, tv) }
+        : new { TotalGageRNR = Component(grr, tv), Repeatability = Component(ev, tv), Reproducibility = Component(av, tv), PartToPart = Component(pv, tv), TotalVariation = Component(tv, tv) };
 
     /// <summary>
     /// Crossed study; by default GRR is 25% of the total, repeatability 20%, reproducibility 15%,
