@@ -61,7 +61,7 @@ namespace CommonQILibrary
             // column "평가자" as well.
             StringBuilder ThLeft = HTMLManager.CreateIncludeThTableHTML(WithinAppraisersTableColumn, WithinAppraisersName, WithinAppraisersResponse, "평가자 별", "평가 일치", new[] { "일치 개수 : 평가자별 동일 평가항목의 반복횟수에 따른 평가 일치 개수" });
             string html = HTMLManager.GetHtmlForResultTable();
-            html = Regex.Replace(html, "@{title}", title);
+            html = Regex.Replace(html, "@{title}", title.Replace("$", "$$"));
             // Regex.Replace swaps every occurrence of the marker. Later sections land after this
             // table only if the inserted fragment carries a fresh marker; otherwise the later
             // replacements find nothing to replace.

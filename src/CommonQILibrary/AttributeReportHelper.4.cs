@@ -39,8 +39,8 @@ namespace CommonQILibrary
 
             StringBuilder includeTable = QI4A.HTMLManager.CreateIncludeThTfootTableHTML(headerList, c1Values, c2Values, null, null,
                 new string[] { "Confidence rate = "+resultDetails });
-            // Regex.Replace reads a '$' in defaultTitle as a substitution token.
-            String result = Regex.Replace(QI4A.HTMLManager.GetHtmlForResultTable(), "@{title}", defaultTitle);
+            // Regex.Replace reads a '$' in a replacement as a substitution token, so it is doubled.
+            String result = Regex.Replace(QI4A.HTMLManager.GetHtmlForResultTable(), "@{title}", defaultTitle.Replace("$", "$$"));
             return Regex.Replace(result, "<div id=\"next\"></div>", includeTable.ToString());
         }
     }

@@ -104,11 +104,11 @@ namespace CommonQILibrary
                                     // holds fewer than 4*numberOfAppraisers entries, the index
                                     // throws and the method returns null.
                                     object[] param = { combinations[4 * i].ObservationCount, combinations[4 * i + 3].ObservationCount, totalCount,
-                                                        Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,
+                                                        Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 2].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 1].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i + 1].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i + 2].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,
-                                                        Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,
+                                                        Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 2].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i].ObservationCount) + Convert.ToDouble(combinations[4 * i + 1].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i + 1].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,
                                                         Convert.ToDouble(combinations[4 * i + 2].ObservationCount) + Convert.ToDouble(combinations[4 * i + 3].ObservationCount), totalCount,

@@ -99,9 +99,10 @@ namespace CommonQILibrary
             }
             catch (Exception e)
             {
-                // Failures are only logged; the caller still gets the file name and whatever
-                // content was built before the error.
+                // Failures are logged and the content is null, so a half-filled report is not
+                // returned as a finished one.
                 log.Error(e);
+                content = null;
             }
 
             resultFileName = fileName;

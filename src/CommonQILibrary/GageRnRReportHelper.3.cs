@@ -139,9 +139,9 @@ namespace CommonQILibrary
             StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
 
             // Regex.Replace substitutes every match of the placeholder, so each occurrence in
-            // htmlTXT receives this table. The table text is treated as a replacement pattern, so
-            // any "$" sequence inside it would be read as a substitution token.
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString());
+            // htmlTXT receives this table. '$' is a substitution token in a replacement, so it is
+            // doubled to keep column names as they are.
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace CommonQILibrary
             // The "Gage R&R" caption is passed here, so this table appears as the titled one.
             StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Gage R&R");
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString());
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace CommonQILibrary
 
             StringBuilder gageRnWithTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Two-Way ANOVA Table With Interaction");
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithTable.ToString());   
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithTable.ToString().Replace("$", "$$"));   
         }
 
         /// <summary>
@@ -349,7 +349,7 @@ namespace CommonQILibrary
 
             StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Two-Way ANOVA Table Without Interaction");
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString());
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>
@@ -414,7 +414,7 @@ namespace CommonQILibrary
 
             StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString());
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>
@@ -465,7 +465,7 @@ namespace CommonQILibrary
 
             StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Gage R&R");
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString());
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace CommonQILibrary
 
             StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
 
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString());
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
 
         /// <summary>

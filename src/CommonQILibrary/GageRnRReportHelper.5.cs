@@ -94,8 +94,8 @@ namespace CommonQILibrary
             reportTXT = Regex.Replace(reportTXT, @"@{results.aWithInteraction.ms}", results.TableWithInteraction.Operators.MeanSquares);
             reportTXT = Regex.Replace(reportTXT, @"@{results.paWithInteraction.ms}", results.TableWithInteraction.SamplesCrossOperators.MeanSquares);
             reportTXT = Regex.Replace(reportTXT, @"@{results.repeatabilityWithoutInteraction.ms}", results.TableWithoutInteraction.Repeatability.MeanSquares);
-            // This placeholder receives the operator count, the same value as line 98.
-            reportTXT = Regex.Replace(reportTXT, @"@{prevPageData.partNumbers.Count}", numberOfOperators.ToString());
+            // The part count is one more than the parts' degrees of freedom.
+            reportTXT = Regex.Replace(reportTXT, @"@{prevPageData.partNumbers.Count}", (Convert.ToInt32(results.TableWithInteraction.Samples.DegreeOfFreedom) + 1).ToString());
             reportTXT = Regex.Replace(reportTXT, @"@{prevPageData.repeat}", numberOfTrials.ToString());
             reportTXT = Regex.Replace(reportTXT, @"@{results.varComp.ap}", results.GageRNR.PartToPart.Variance);
             reportTXT = Regex.Replace(reportTXT, @"@{results.varComp.a}", results.GageRNR.Operators.Variance);

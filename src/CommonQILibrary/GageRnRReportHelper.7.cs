@@ -145,8 +145,7 @@ namespace CommonQILibrary
             html = Regex.Replace(html, "@{info.estimatorName}", "");
             html = Regex.Replace(html, "@{info.spec}", "±" + Math.Round(tolerance / 2, 2).ToString());
             html = Regex.Replace(html, "@{info.mUnit}", "");
-            // The confidence label is always 99% here, whatever multiplier is passed in.
-            html = Regex.Replace(html, "@{info.confidenceLevel}", "99%");
+            html = Regex.Replace(html, "@{info.confidenceLevel}", (confidenceLevel == 6) ? "99.73%" : "99%");
             html = Regex.Replace(html, "@{results.stdDev.repeatability}", results.GageRNR.Repeatability.StandardDeviation);
             html = Regex.Replace(html, "@{results.stdDev.reproductibility}", results.GageRNR.Reproducibility.StandardDeviation);
             html = Regex.Replace(html, "@{results.stdDev.totalGageRnR}", results.GageRNR.TotalGageRNR.StandardDeviation);
@@ -163,9 +162,9 @@ namespace CommonQILibrary
             html = Regex.Replace(html, "@{results.Repeatability.VariacePercentage}", results.GageRNR.Repeatability.VariacePercentage);
             html = Regex.Replace(html, "@{results.aWithoutInteraction.ms}", results.Table.Operators.MeanSquares);
             html = Regex.Replace(html, "@{results.paWithoutInteraction.ms}", results.Table.SamplesOnOperators.MeanSquares);
-            // The operator count fills the placeholder named after part numbers. Names are kept as
-            // the template expects them.
-            html = Regex.Replace(html, "@{prevPageData.partNumbers.Count}", numberOfOperators.ToString());
+            // Parts per operator: the parts' degrees of freedom, k × (n − 1), over the k operators,
+            // plus one.
+            html = Regex.Replace(html, "@{prevPageData.partNumbers.Count}", (Convert.ToInt32(results.Table.SamplesOnOperators.DegreeOfFreedom) / numberOfOperators + 1).ToString());
             html = Regex.Replace(html, "@{prevPageData.repeat}", numberOfTrials.ToString());
             html = Regex.Replace(html, "@{results.varComp.reproductibility}", results.GageRNR.Reproducibility.Variance);
             html = Regex.Replace(html, "@{svAV}", Math.Round(100 * (Convert.ToDouble(results.GageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(results.GageRNR.TotalVariation.StandardDeviation)), 2).ToString());

@@ -182,9 +182,7 @@ namespace CommonQILibrary
                 return 0;
             }
 
-            // A negative lower limit is reported as 0, so the clamp also applies when the measured
-            // data are legitimately negative.
-            return Math.Max(lcl, 0);
+            return lcl;
         }
         
         #endregion Calculation for StDev, XBarStDev, XBarSUcl, Xbar_R
@@ -218,9 +216,9 @@ namespace CommonQILibrary
                 setGroups(ref list, subgroupSize, out listGroup);
 
                 var values = new List<double>();
-                // First() throws on an empty input list, because a count of 0 passes the multiple
-                // check.
-                for (int i = 0; i < listGroup.First().Count(); i++)
+                // An empty input list passes the multiple check and has no blocks, so it gives no
+                // ranges, as in horizontal order.
+                for (int i = 0; i < (listGroup.FirstOrDefault()?.Count() ?? 0); i++)
                 {
                     for (int j = 0; j < listGroup.Count(); j++)
                     {
@@ -419,7 +417,7 @@ namespace CommonQILibrary
                 log.Error(ex);
                 return 0;
             }
-            return Math.Max(lcl, 0);
+            return lcl;
         }
 
         // Range
@@ -502,7 +500,7 @@ namespace CommonQILibrary
         {
             int subgroup = 2;
             double d2 = UBC_d(2, subgroup);
-            return Math.Max(xbar - sigma * movingRange / d2, 0);
+            return xbar - sigma * movingRange / d2;
         }
 
         public static double getXrmMovingRangeUCL(double movingRange, double sigma = 3)
@@ -539,9 +537,8 @@ namespace CommonQILibrary
             int subgroup = subgroupSize;
             var p = xbar / subgroup;
 
-            // Unlike the other lower limits, this one and getCLCL are not clamped at 0 and can
-            // return a negative value.
-            return xbar - sigma * Math.Sqrt(xbar * (1 - p));
+            // A count cannot be negative, so the limit is clamped at 0 as for the p and u charts.
+            return Math.Max(xbar - sigma * Math.Sqrt(xbar * (1 - p)), 0);
         }
         #endregion Calculation for np
 
@@ -619,7 +616,7 @@ namespace CommonQILibrary
 
         public static double getCLCL(double xbar, double sigma = 3)
         {
-            return xbar - sigma * Math.Sqrt(xbar);
+            return Math.Max(xbar - sigma * Math.Sqrt(xbar), 0);
         }
 
         public static double getUUCL(double ubar, double sampleSize, double sigma = 3)
@@ -696,9 +693,12 @@ namespace CommonQILibrary
         /// </summary>
         public static HistoBin getHistoBinSize(IList<double> datas)
         {
-            // A constant data set gives delta 0, and Log10 then yields -Infinity, so the bin
-            // fields are not finite.
             double delta = (datas.Max() - datas.Min()) / Math.Sqrt(datas.Count);
+
+            // A constant data set has no spread, so it gets one bin of width 1 that holds its
+            // value.
+            if (delta == 0)
+                return new HistoBin { binSize = 1, binMin = Math.Floor(datas.Min()), binMax = Math.Floor(datas.Min()) + 1, binNumber = 1 };
 
             double pow = Math.Round(Math.Log10(delta));
 

@@ -67,7 +67,9 @@ namespace CommonQILibrary
 
             }
 
-            reportHtmlString = Regex.Replace(reportHtmlString, "@{testStatisticEquation}", testStatisticEquation);
+            // '$' is a substitution token in a replacement, so it is doubled to keep the $$
+            // delimiters.
+            reportHtmlString = Regex.Replace(reportHtmlString, "@{testStatisticEquation}", testStatisticEquation?.Replace("$", "$$"));
         }
 
         public static void SetRejectRegion(QI4A.TestEstimationTestType type, TestEstimation1POPMEANInput inputContents, TestEstimation1POPMEANOutputContents outputContents, ref string reportHtmlString)
@@ -93,7 +95,7 @@ namespace CommonQILibrary
                 }
             }
 
-            reportHtmlString = Regex.Replace(reportHtmlString, "@{rejectRegionEquation}", rejectRegionEquation);
+            reportHtmlString = Regex.Replace(reportHtmlString, "@{rejectRegionEquation}", rejectRegionEquation?.Replace("$", "$$"));
         }
 
         public static void SetConfidenceInterval(QI4A.TestEstimationTestType type, TestEstimation1POPMEANInput inputContents, TestEstimation1POPMEANOutputContents outputContents, ref string reportHtmlString)
@@ -111,7 +113,8 @@ namespace CommonQILibrary
                         confidenceIntervalEquation.AppendLine("$$ {\\mu}_{U}  = \\overline {x} + {Z}_{1-\\frac{\\alpha}{2}}\\frac{\\sigma}{\\sqrt{n}} = " + outputContents.Mean + " + " + outputContents.RejectRegion.UpperBound + " \\times \\frac{" + outputContents.StandardDeviation + "}{\\sqrt{" + outputContents.N + "}} = " + outputContents.ConfidenceInterval.UpperBound + "$$");
                         break;
                     case 2:             // 한쪽검정(우측)
-                        confidenceIntervalEquation.AppendLine("$$ {\\mu}_{L}  = \\overline {x} + {Z}_{1-\\alpha}\\frac{\\sigma}{\\sqrt{n}} = " + outputContents.Mean + " + " + outputContents.RejectRegion.LowerBound + " \\times \\frac{" + outputContents.StandardDeviation + "}{\\sqrt{" + outputContents.N + "}} = " + outputContents.ConfidenceInterval.UpperBound + "$$");
+                        // The lower reject bound is Z at alpha, so Z at 1 - alpha is its negation.
+                        confidenceIntervalEquation.AppendLine("$$ {\\mu}_{U}  = \\overline {x} + {Z}_{1-\\alpha}\\frac{\\sigma}{\\sqrt{n}} = " + outputContents.Mean + " + " + (-System.Convert.ToDouble(outputContents.RejectRegion.LowerBound)) + " \\times \\frac{" + outputContents.StandardDeviation + "}{\\sqrt{" + outputContents.N + "}} = " + outputContents.ConfidenceInterval.UpperBound + "$$");
                         break;
                     case 3:             // 한쪽검정(좌측)
                         confidenceIntervalEquation.AppendLine("$$ {\\mu}_{L}  = \\overline {x} - {Z}_{1-\\alpha}\\frac{\\sigma}{\\sqrt{n}} = " + outputContents.Mean + " - " + outputContents.RejectRegion.UpperBound + " \\times \\frac{" + outputContents.StandardDeviation + "}{\\sqrt{" + outputContents.N + "}} = " + outputContents.ConfidenceInterval.LowerBound + "$$");
@@ -119,7 +122,7 @@ namespace CommonQILibrary
                 }
             }
 
-            reportHtmlString = Regex.Replace(reportHtmlString, "@{confidenceIntervalEquation}", confidenceIntervalEquation.ToString());
+            reportHtmlString = Regex.Replace(reportHtmlString, "@{confidenceIntervalEquation}", confidenceIntervalEquation.ToString().Replace("$", "$$"));
         }
     }
 }

@@ -760,7 +760,6 @@ namespace QI4A
 
 
 
-            sb.AppendLine($"<tbody>");
 
             // resultTableTbody_td is flat and row-major, thead.Count values per row; it must hold
             // at least tbody_th.Count * thead.Count items.
@@ -1088,8 +1087,8 @@ namespace QI4A
                             }
                             else
                             {
-                                sb.AppendLine("  <td></td>");
-                                sb.AppendLine("  <td></td>");
+                                sb.AppendLine("  <td contenteditable=\"true\"></td>");
+                                sb.AppendLine("  <td contenteditable=\"true\"></td>");
                                 sb.AppendLine("</tr>");
                             }
 

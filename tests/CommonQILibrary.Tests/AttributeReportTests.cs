@@ -12,7 +12,7 @@ public class AttributeReportTests
         Assert.Equal(HTMLManager.REPORT_FILE_MEASUREMENT_ATTRIBUTE, fileName);
         Assert.DoesNotContain("@{", html);
         Assert.Contains("<th rowspan=\"2\">", html);
-        Assert.Contains(@"\frac {\frac{7 + 12}{20} - \left (\frac{19}{20}\frac{8}{20} + \frac{13}{20} \frac{12}{20} \right)}", html);
+        Assert.Contains(@"\frac {\frac{7 + 12}{20} - \left (\frac{7}{20}\frac{8}{20} + \frac{13}{20} \frac{12}{20} \right)}", html);
         Assert.Contains(@"\frac{19}{10 \times 2} \times 100 = 95(\%)", html);
         Assert.Contains(@"\frac{2}{6 \times 2} \times 100 = 6(\%)", html);
         Assert.Contains(@"\frac{1}{4 \times 2} \times 100 = 2.5(\%)", html);

@@ -18,6 +18,8 @@ public class GageRnRReportTests
         Assert.Contains("<td>±3</td>", html);
         Assert.Contains("1.41 × σ<sub>PV</sub> / σ<sub>GRR</sub> = 5.461 → 5", html);
         Assert.Contains("6 × 0.3 / 6 × 100 = 30%", html);
+        Assert.Contains("(1.455 − 0.0535) / (10 × 2)", html);
+        Assert.Contains("(12.14 − 0.0535) / (3 × 2)", html);
         Assert.Contains("측정 항목의 R&R((반복성/재현성))은 총 변동대비 25% 으로 조건부 합격.<br><br>반복성((20\\%)), 재현성((15\\%))의 개선이 필요함.", html);
         Assert.Contains("부품과 측정자간 교호작용은 차이가 없음.((p값 = 0.4))", html);
         Assert.DoesNotContain("APV", html);
@@ -76,7 +78,7 @@ public class GageRnRReportTests
         Assert.Contains("(분산분석법-Nested)", html);
         Assert.Contains("<td class=\"reds_background\"><span class=\"cross\"></span>부적합</td>", html);
         Assert.Contains("<td>99%</td>", html);
-        Assert.Contains("(1.455 − 4.68) / (3 × 2)", html);
+        Assert.Contains("(1.455 − 4.68) / (10 × 2)", html);
         Assert.Contains("= 1.88 → 1", html);
         Assert.Contains("총 변동대비 60% 으로 부적합.<br><br>변별력((1)), 반복성((50\\%)), 재현성((30\\%))의 개선이 필요함.", html);
         Assert.DoesNotContain("분산분석 결과", html);

@@ -97,6 +97,21 @@ public class HTMLManagerTests
     }
 
     [Fact]
+    public void MatrixTableTwoLevelsDeepLeavesTheManagementCellsEditable()
+    {
+        var info = new ArrowTextInfo
+        {
+            effect = ["불량"],
+            level1TextInfo = new Level1TextInfo { text = ["Man"] },
+            level2TextInfo = [new Level2TextInfo { level1Index = 0, text = ["숙련도"] }],
+        };
+
+        var html = Text(HTMLManager.CreateMatrixTableHTML(info, "*"));
+
+        Assert.Contains("<span class=\"fs16\">숙련도</span>\n  </th>\n  <td contenteditable=\"true\"></td>\n  <td contenteditable=\"true\"></td>", html);
+    }
+
+    [Fact]
     public void ReportFilesAreCopiedToTheTempReportFolderOverwritingOldCopies()
     {
         var table = HTMLManager.MakeTargetReportPath(HTMLManager.REPORT_RESULT_TABLE);

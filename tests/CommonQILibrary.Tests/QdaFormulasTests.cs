@@ -9,7 +9,7 @@ public class QdaFormulasTests
     {
         Assert.Equal(11.1536, QdaFormulas.getXbarRUcl(10, 2, 5), Digits);
         Assert.Equal(8.8464, QdaFormulas.getXbarRLcl(10, 2, 5), Digits);
-        Assert.Equal(0, QdaFormulas.getXbarRLcl(0.5, 2, 5));
+        Assert.Equal(-0.6536, QdaFormulas.getXbarRLcl(0.5, 2, 5), Digits);
         Assert.Equal(4.2290, QdaFormulas.getXbarRRangeUcl(2, 5), Digits);
         Assert.Equal(0, QdaFormulas.getXbarRRangeLcl(2, 5));
         Assert.Equal(0.2723, QdaFormulas.getXbarRRangeLcl(2, 8), Digits);
@@ -20,6 +20,7 @@ public class QdaFormulasTests
     {
         Assert.Equal(11.6281, QdaFormulas.getXbarSUcl(10, 1, 4), Digits);
         Assert.Equal(8.3719, QdaFormulas.getXbarSLcl(10, 1, 4), Digits);
+        Assert.Equal(-1.6281, QdaFormulas.getXbarSLcl(0, 1, 4), Digits);
         Assert.Equal(2.2660, QdaFormulas.getXbarStDevUcl(1, 4), Digits);
         Assert.Equal(0, QdaFormulas.getXbarStDevLcl(1, 4));
         Assert.Equal(0.1851, QdaFormulas.getXbarStDevLcl(1, 8), Digits);
@@ -32,7 +33,7 @@ public class QdaFormulasTests
         Assert.Empty(QdaFormulas.getMovingRangeList([1]));
         Assert.Equal(12.6596, QdaFormulas.getXrmXbarUCL(10, 1), Digits);
         Assert.Equal(7.3404, QdaFormulas.getXrmXbarLCL(10, 1), Digits);
-        Assert.Equal(0, QdaFormulas.getXrmXbarLCL(1, 1));
+        Assert.Equal(-1.6596, QdaFormulas.getXrmXbarLCL(1, 1), Digits);
         Assert.Equal(3.2673, QdaFormulas.getXrmMovingRangeUCL(1), Digits);
         Assert.Equal(0, QdaFormulas.getXrmMovingRangeLCL(1));
     }
@@ -94,6 +95,8 @@ public class QdaFormulasTests
         Assert.Equal(2.0, bin.binMin, Digits);
         Assert.Equal(3.5, bin.binMax, Digits);
         Assert.Equal(6, bin.binNumber, Digits);
+        var constant = QdaFormulas.getHistoBinSize([2.5, 2.5, 2.5]);
+        Assert.Equal((1d, 2d, 3d, 1d), (constant.binSize, constant.binMin, constant.binMax, constant.binNumber));
     }
 
     [Theory]

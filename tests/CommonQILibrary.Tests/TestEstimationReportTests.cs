@@ -31,7 +31,7 @@ public class TestEstimationReportTests
         Assert.DoesNotContain("@{", html);
         Assert.Contains(@"\( \mu = \mu_{0} (10) \)", html);
         Assert.Contains(@"\( \mu \neq \mu_{0} (10) \)", html);
-        Assert.Contains(@"\frac{10.5 - 10}{2 / \sqrt{25}} = 1.25", html);
+        Assert.Contains(@"<td>$$ {Z}_{0}  = \frac{\overline {x} - \mu}{\sigma / \sqrt{n}} = \frac{10.5 - 10}{2 / \sqrt{25}} = 1.25 $$</td>", html);
         Assert.Contains("양쪽 검정", html);
         Assert.Contains("} = -1.96", html);
         Assert.Contains("} = 1.96", html);
@@ -40,8 +40,8 @@ public class TestEstimationReportTests
     }
 
     [Theory]
-    [InlineData(2, @"\mu \geq \mu_{0}", @"\mu < \mu_{0}", "{Z}_{0.05", "-1.96", @"10.5 + -1.96 \times")]
-    [InlineData(3, @"\mu \leq \mu_{0}", @"\mu > \mu_{0}", "{Z}_{0.95", "1.96", @"10.5 - 1.96 \times")]
+    [InlineData(2, @"\mu \geq \mu_{0}", @"\mu < \mu_{0}", "{Z}_{0.05", "-1.96", @"{\mu}_{U}  = \overline {x} + {Z}_{1-\alpha}\frac{\sigma}{\sqrt{n}} = 10.5 + 1.96 \times \frac{2}{\sqrt{25}} = 11.284")]
+    [InlineData(3, @"\mu \leq \mu_{0}", @"\mu > \mu_{0}", "{Z}_{0.95", "1.96", @"{\mu}_{L}  = \overline {x} - {Z}_{1-\alpha}\frac{\sigma}{\sqrt{n}} = 10.5 - 1.96 \times \frac{2}{\sqrt{25}} = 9.716")]
     public void OneSidedZTestsUseTheBoundOfTheirSide(int mode, string nullHypothesis, string alternative, string quantile, string bound, string interval)
     {
         var html = Fill(TestEstimationTestType.OneSampleZTest, mode);
@@ -51,7 +51,7 @@ public class TestEstimationReportTests
         Assert.Contains(nullHypothesis, html);
         Assert.Contains(alternative, html);
         Assert.Contains(quantile, html);
-        Assert.Contains($"}} = {bound} $", html);
+        Assert.Contains($"}} = {bound} $$", html);
         Assert.Contains(interval, html);
     }
 }
