@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QIEngineWrapper.Models;
+using NLog;
+using Newtonsoft.Json;
 
 namespace CommonQILibrary
 {
