@@ -12,10 +12,10 @@ namespace CommonQILibrary
         // 기준값 정답 일치율 표 tr td 
         public static StringBuilder createKnownStandardResultReportTrHTML(AttributeAnalysisResultType type, int numberOfAppraisers, double tolerance, AttributeRNRKnownOutputContents attributeRNRKnownResults = null, AttributeRNRKnownSignalOutputContents attributeRNRKnownSignalResults = null)
         {
-            // sError holds the header cell, sText one appraiser's formula and sResult the finished
+            // sHeader holds the header cell, sText one appraiser's formula and sResult the finished
             // rows. The method returns sResult, or null after logging when anything throws.
             var result = 0.0;
-            StringBuilder sError = new StringBuilder();
+            StringBuilder sHeader = new StringBuilder();
             StringBuilder sText = new StringBuilder();
             StringBuilder sResult = new StringBuilder();
             try
@@ -31,7 +31,7 @@ namespace CommonQILibrary
                             // rowspan equals the appraiser count, so this single header cell spans
                             // every appraiser row emitted below. A count of 0 gives rowspan 0, and
                             // then no rows are built.
-                            sError.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
+                            sHeader.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
                                     .AppendLine(@"      <span class=""mea_titl3"">기준 대비 Kappa</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">P<span class=""fs9"">o</span>= 실제 관측이 일치한 확률</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">P<span class=""fs9"">e</span>= 값이 우연히 일치할 확률</span>")
@@ -40,7 +40,7 @@ namespace CommonQILibrary
                         break;
                     case AttributeAnalysisResultType.effectiveness:
                         {
-                            sError.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
+                            sHeader.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
                                     .AppendLine(@"      <span class=""mea_titl3"">효과성</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">n:평가 부품수</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">r:반복 횟수</span>")
@@ -49,7 +49,7 @@ namespace CommonQILibrary
                         break;
                     case AttributeAnalysisResultType.alphaError:
                         {
-                            sError.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
+                            sHeader.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
                                     .AppendLine(@"      <span class=""mea_titl3"">α 오류</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">(P<span class=""fs9"">(FR)</span> 양품을 불량품으로)</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">nq : 양품수</span>")
@@ -59,7 +59,7 @@ namespace CommonQILibrary
                         break;
                     case AttributeAnalysisResultType.betaError:
                         {
-                            sError.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
+                            sHeader.AppendLine(@" <th rowspan=""" + numberOfAppraisers + @""">")
                                     .AppendLine(@"      <span class=""mea_titl3"">β 오류</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">(P<span class=""fs9"">(FA)</span> 불량품을 양품으로)</span>")
                                     .AppendLine(@"      <span class=""mea_titl4"">np : 불량품수</span>")
@@ -155,7 +155,7 @@ namespace CommonQILibrary
                         // takes this branch, not the last-row styling.
                         if (i == 0)
                         {
-                            sResult.AppendLine(@"<tr>").AppendLine(sError.ToString()).AppendLine("  " + String.Format(@"<th class=""thbg""><span class=""fs16"">{0}</span></th>", i)).AppendLine("  <td>").AppendLine(sText.ToString()).AppendLine("  </td>").AppendLine("</tr>");
+                            sResult.AppendLine(@"<tr>").AppendLine(sHeader.ToString()).AppendLine("  " + String.Format(@"<th class=""thbg""><span class=""fs16"">{0}</span></th>", i)).AppendLine("  <td>").AppendLine(sText.ToString()).AppendLine("  </td>").AppendLine("</tr>");
                         }
                         else if (i == numberOfAppraisers - 1)
                         {

@@ -16,18 +16,18 @@ namespace CommonQILibrary
         /// </summary>
         public static string getConclusionString(AttributeRNRUnknownOutputContents results = null, IList<string> successValueList = null)
         {
-            string clusion = null;
+            string conclusion = null;
             try
             {
                 // Starts above any percentage, so the first appraiser's success count always
                 // becomes the minimum. This assumes response values are percentages of at most
                 // 100.
-                double maxDefect = 101;
+                double minPercent = 101;
                 string repeatabilityName = null;
-                double repeatability;
-                double reproducibility;
+                double successSum;
+                double failSum;
                 string reproducibilityName;
-                string reProducibilityValue;
+                string reproducibilityValue;
                 string repeatabilityValue;
 
                 foreach (AttributeRNRUnknownOutputAppraiser appraiser in results.Repeatability.Appraisers)
@@ -49,52 +49,49 @@ namespace CommonQILibrary
                     // The fail count is only looked at when the success count is above the current
                     // minimum. Example: A success 80 gives min 80 and "A 양품". Then B with success
                     // 90 and fail 10 gives min 10 and "B 불량품".
-                    if (maxDefect > successCount)
+                    if (minPercent > successCount)
                     {
-                        maxDefect = successCount;
+                        minPercent = successCount;
                         repeatabilityName = appraiser.Name + " 양품";
                     }
-                    else if (maxDefect == successCount)
+                    else if (minPercent == successCount)
                     {
                         // On a tie the appraiser is appended after a comma, so several names can
                         // be reported as lowest.
                         repeatabilityName = repeatabilityName + ", " + appraiser.Name + " 양품";
                     }
-                    else if (maxDefect > failCount)
+                    else if (minPercent > failCount)
                     {
-                        maxDefect = failCount;
+                        minPercent = failCount;
                         repeatabilityName = appraiser.Name + " 불량품";
                     }
-                    else if (maxDefect == failCount)
+                    else if (minPercent == failCount)
                     {
                         repeatabilityName = repeatabilityName + ", " + appraiser.Name + " 불량품";
                     }
                 }
-                repeatability = 0;
-                reproducibility = 0;
+                successSum = 0;
+                failSum = 0;
                 reproducibilityName = null;
                 foreach (AttributeRNRUnknownOutputResponse3 responseData in results.Reproducibility.Response)
                 {
                     if (successValueList.Contains(responseData.ResponseValue))
                     {
-                        // Here repeatability holds the summed success-side values and
-                        // reproducibility the summed fail-side values; they are not the measures
-                        // their names suggest.
-                        repeatability = repeatability + Convert.ToDouble(responseData.Value);
+                        successSum = successSum + Convert.ToDouble(responseData.Value);
                     }
                     else
                     {
-                        reproducibility = reproducibility + Convert.ToDouble(responseData.Value);
+                        failSum = failSum + Convert.ToDouble(responseData.Value);
                     }
                 }
 
 
                 // The side with the smaller sum is named as lowest; equal sums name both sides.
-                if (repeatability < reproducibility)
+                if (successSum < failSum)
                 {
                     reproducibilityName = "양품";
                 }
-                else if (repeatability > reproducibility)
+                else if (successSum > failSum)
                 {
                     reproducibilityName = "불량품";
                 }
@@ -104,48 +101,48 @@ namespace CommonQILibrary
                 }
 
 
-                reProducibilityValue = results.Reproducibility.Total;
+                reproducibilityValue = results.Reproducibility.Total;
                 repeatabilityValue = results.Repeatability.Total;
 
-                clusion = clusion + "전체적으로 반복성은 " + repeatabilityValue + "%로 ";
+                conclusion = conclusion + "전체적으로 반복성은 " + repeatabilityValue + "%로 ";
                 // Above 95 is suitable, 90 through 95 inclusive is conditionally suitable, and
                 // below 90 is unsuitable. The same bands are used in the unknown-standard
                 // setJudgementTable.
                 if (Convert.ToDouble(repeatabilityValue) > 95)
                 {
-                    clusion = clusion + "적합하며, ";
+                    conclusion = conclusion + "적합하며, ";
                 }
                 else if (Convert.ToDouble(repeatabilityValue) >= 90)
                 {
-                    clusion = clusion + "조건부 적합하며, ";
+                    conclusion = conclusion + "조건부 적합하며, ";
                 }
                 else
                 {
-                    clusion = clusion + "부적합하며, ";
+                    conclusion = conclusion + "부적합하며, ";
                 }
-                clusion = clusion + "반복성이 가장 낮은 것은 " + repeatabilityName + "이다. <br>";
+                conclusion = conclusion + "반복성이 가장 낮은 것은 " + repeatabilityName + "이다. <br>";
 
-                clusion = clusion + "전체적으로 재현성은 " + reProducibilityValue + "%로 ";
-                if (Convert.ToDouble(reProducibilityValue) > 95)
+                conclusion = conclusion + "전체적으로 재현성은 " + reproducibilityValue + "%로 ";
+                if (Convert.ToDouble(reproducibilityValue) > 95)
                 {
-                    clusion = clusion + "적합하며, ";
+                    conclusion = conclusion + "적합하며, ";
                 }
-                else if (Convert.ToDouble(reProducibilityValue) >= 90)
+                else if (Convert.ToDouble(reproducibilityValue) >= 90)
                 {
-                    clusion = clusion + "조건부 적합하며, ";
+                    conclusion = conclusion + "조건부 적합하며, ";
                 }
                 else
                 {
-                    clusion = clusion + "부적합하며, ";
+                    conclusion = conclusion + "부적합하며, ";
                 }
-                clusion = clusion + "재현성이 가장 낮은 것은 " + reproducibilityName + "이다. ";
+                conclusion = conclusion + "재현성이 가장 낮은 것은 " + reproducibilityName + "이다. ";
             }
             catch (Exception e)
             {
                 log.Error(e);
             }
 
-            return clusion;
+            return conclusion;
         }
 
         /// <summary>

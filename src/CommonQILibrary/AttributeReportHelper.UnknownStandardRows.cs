@@ -107,21 +107,21 @@ namespace CommonQILibrary
                     .AppendLine("      <span class=\"mea_titl3\">재현성</span>")
                     .AppendLine(" </th>");
 
-                // sum1 collects success percentages and sum2 collects fail percentages across all
+                // successSum collects success percentages and failSum collects fail percentages across all
                 // inspectors, split the same way as the per-appraiser rows. For example, responses
                 // of 60 and 25 in the success list and 15 outside it give 85% and 15%.
-                double sum1 = 0, sum2 = 0;
+                double successSum = 0, failSum = 0;
                 foreach (AttributeRNRUnknownOutputResponse3 response in results.Reproducibility.Response)
                 {
                     if (successValueList.Contains(response.ResponseValue))
-                        sum1 += Convert.ToDouble(response.Value);
+                        successSum += Convert.ToDouble(response.Value);
                     else
-                        sum2 += Convert.ToDouble(response.Value);
+                        failSum += Convert.ToDouble(response.Value);
                 }
 
-                str.AppendLine(string.Format("  <td class=\"tbb1\">{0}%</td>", sum1));
-                str.AppendLine(string.Format("  <td class=\"tbb1\">{0}%</td>", sum2));
-                // Total is written as given, not derived from sum1 and sum2.
+                str.AppendLine(string.Format("  <td class=\"tbb1\">{0}%</td>", successSum));
+                str.AppendLine(string.Format("  <td class=\"tbb1\">{0}%</td>", failSum));
+                // Total is written as given, not derived from successSum and failSum.
                 str.AppendLine("  <td class=\"tbb1\">" + results.Reproducibility.Total + "%</td>");
                 str.AppendLine("</tr>");
             }

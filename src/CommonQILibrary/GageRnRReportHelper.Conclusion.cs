@@ -10,7 +10,7 @@ namespace CommonQILibrary
         /// </summary>
         public static string getConclusionString(double removeInteraction, double gageRnR, QIEngineWrapper.Models.GageRNRAnovaCrossedOutputContents gageRNRAnovaCrossedResults = null, QIEngineWrapper.Models.GageRNRAnovaNestedOutputContents gageRNRAnovaNestedResults = null, QIEngineWrapper.Models.GageRNRXbarROutputContents gageRNRXbarRResults = null)
         {
-            var conclustion = "";
+            var conclusion = "";
             // dynamic lets the three result types share one member path, so a missing member fails
             // only at runtime.
             dynamic gageRNRResults;
@@ -27,32 +27,32 @@ namespace CommonQILibrary
                 gageRNRResults = gageRNRXbarRResults;
             }
             // Set once any item is written, so later items get a leading comma.
-            bool firstAppend = false;
+            bool appended = false;
 
-            conclustion += $"측정 항목의 R&R((반복성/재현성))은 총 변동대비 ";
-            conclustion += $"{gageRnR}% 으로";
+            conclusion += $"측정 항목의 R&R((반복성/재현성))은 총 변동대비 ";
+            conclusion += $"{gageRnR}% 으로";
 
             // Under 10 is acceptable, 10 up to 30 is conditional, and 30 or more is unacceptable.
             // NaN matches none of these and gets no verdict.
             if (gageRnR < 10)
             {
-                conclustion += " 적합.<br><br>";
+                conclusion += " 적합.<br><br>";
             }
             else if (gageRnR >= 10 && gageRnR < 30)
             {
-                conclustion += " 조건부 합격.<br><br>";
+                conclusion += " 조건부 합격.<br><br>";
             }
             else if (gageRnR >= 30)
             {
-                conclustion += " 부적합.<br><br>";
+                conclusion += " 부적합.<br><br>";
             }
 
             // Example: part-to-part SD 2.0 over gage SD 0.5 gives an input of 1.41 × 4 = 5.64.
             var ndcValue = QdaFormulas.CalculateNdcValue(1.41 * (Convert.ToDouble(gageRNRResults.GageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRResults.GageRNR.TotalGageRNR.StandardDeviation)));
             if (ndcValue < 5)
             {
-                conclustion += "변별력((" + ndcValue + "))";
-                firstAppend = true;
+                conclusion += "변별력((" + ndcValue + "))";
+                appended = true;
             }
 
             // Example: an SD of 0.3 over a total SD of 2.0 gives 15.
@@ -63,13 +63,13 @@ namespace CommonQILibrary
             {
                 if (repeatability > 10)
                 {
-                    conclustion += (firstAppend ? ", 반복성((" : "반복성((") + repeatability + "\\%))";
-                    firstAppend = true;
+                    conclusion += (appended ? ", 반복성((" : "반복성((") + repeatability + "\\%))";
+                    appended = true;
                 }
                 if (reproducibility > 10)
                 {
-                    conclustion += (firstAppend ? ", 재현성((" : "재현성((") + reproducibility + "\\%))";
-                    firstAppend = true;
+                    conclusion += (appended ? ", 재현성((" : "재현성((") + reproducibility + "\\%))";
+                    appended = true;
                 }
             }
             else
@@ -78,24 +78,24 @@ namespace CommonQILibrary
                 // neither, leaving just the closing phrase.
                 if (100 * Convert.ToDouble(gageRNRResults.GageRNR.Repeatability.StandardDeviation) > 100 * Convert.ToDouble(gageRNRResults.GageRNR.Reproducibility.StandardDeviation))
                 {
-                    conclustion += (firstAppend ? ", 반복성((" : "반복성((") + repeatability + "\\%))";
-                    firstAppend = true;
+                    conclusion += (appended ? ", 반복성((" : "반복성((") + repeatability + "\\%))";
+                    appended = true;
                 }
                 else if (100 * Convert.ToDouble(gageRNRResults.GageRNR.Repeatability.StandardDeviation) < 100 * Convert.ToDouble(gageRNRResults.GageRNR.Reproducibility.StandardDeviation))
                 {
-                    conclustion += (firstAppend ? ", 재현성((" : "재현성((") + reproducibility + "\\%))";
-                    firstAppend = true;
+                    conclusion += (appended ? ", 재현성((" : "재현성((") + reproducibility + "\\%))";
+                    appended = true;
                 }
             }
-            conclustion += $"의 개선이 필요함.";
+            conclusion += $"의 개선이 필요함.";
 
             // True only when the crossed result was chosen, since it takes precedence.
             if (gageRNRResults.Equals(gageRNRAnovaCrossedResults))
             {
-                conclustion += getANOVAConclusionString(removeInteraction, gageRNRResults);
+                conclusion += getANOVAConclusionString(removeInteraction, gageRNRResults);
             }
 
-            return conclustion;
+            return conclusion;
         }
     }
 }

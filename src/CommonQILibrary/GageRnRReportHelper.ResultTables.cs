@@ -30,13 +30,13 @@ namespace CommonQILibrary
             // header count minus the label column.
             var headers = new List<string>(tolerance != 0 ? new string[] { "요인", "표준편차 (SD)", $"연구변동 ({studyVariation} x SD)", "%연구변동 대비 (%SV)", "%공차대비 (SV/Toler)" } : new string[] { "요인", "표준편차 (SD)", $"연구변동 ({studyVariation} x SD)", "연구변동 대비 (%SV)" });
 
-            // bodies1 holds one label per component row, and bodies2 holds that row's cells one
-            // after another. bodies3 and bodies4 hold the total row in the same way, so it is kept
+            // rowHeaders holds one label per component row, and rowDatas holds that row's cells one
+            // after another. sumRowHeaders and sumRowDatas hold the total row in the same way, so it is kept
             // apart from the component rows.
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
             
             // The loop index only fixes the row order. The switch cases are the real row list, and
             // a case with no entries yields no row.
@@ -45,98 +45,98 @@ namespace CommonQILibrary
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add("전체 Gage R&R");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowHeaders.Add("전체 Gage R&R");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation).ToString("F5"));
                         // A total SD of zero does not throw here. Double division gives NaN or
                         // Infinity, which is then printed as text.
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0 || tolerance != 0)
                         {
 
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 1:
                         // The leading spaces indent the label to show nesting. Two spaces mark
                         // parts of the total Gage R&R, and four spaces mark parts of
                         // reproducibility.
-                        bodies1.Add(new string(' ', 2) + "반복성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 2) + "반복성");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
 
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 2:
-                        bodies1.Add(new string(' ', 2) + "재현성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 2) + "재현성");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
 
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 3:
-                        bodies1.Add(new string(' ', 4) + $"{userInputColumn.operators}");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.operators}");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
 
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 4:
                         if (gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators != null && gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation != "*" && Convert.ToDouble(results.TableWithInteraction.SamplesCrossOperators.P) < gageRnROptions.removeInteraction)
                         {
-                            bodies1.Add(new string(' ', 4) + $"{userInputColumn.operators}*{userInputColumn.partNumbers}");
-                            bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation);
-                            bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation).ToString("F5"));
-                            bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                            rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.operators}*{userInputColumn.partNumbers}");
+                            rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation);
+                            rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation).ToString("F5"));
+                            rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                             if (tolerance != 0)
                             {
 
-                                bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                                rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                             }
                         }
                         break;
                     case 5:
-                        bodies1.Add("부품 대 부품");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add("부품 대 부품");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 6:
-                        // The total row goes to bodies3 and bodies4 instead of bodies1 and
-                        // bodies2, so the table builder can render it apart from the component
+                        // The total row goes to sumRowHeaders and sumRowDatas instead of rowHeaders and
+                        // rowDatas, so the table builder can render it apart from the component
                         // rows.
-                        bodies3.Add("전체 분산");
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation);
-                        bodies4.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation).ToString("F5"));
+                        sumRowHeaders.Add("전체 분산");
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation);
+                        sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation).ToString("F5"));
                         // The total's own share is always its SD divided by itself, which is
                         // 100.00 whenever the total SD is non-zero.
-                        bodies4.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies4.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                 }
             }
 
             // No caption is passed here, unlike the variance table, which passes "Gage R&R".
-            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
+            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas);
 
             // Regex.Replace substitutes every match of the placeholder, so each occurrence in
             // htmlTXT receives this table. '$' is a substitution token in a replacement, so it is
@@ -154,33 +154,33 @@ namespace CommonQILibrary
             GageRNRAnovaCrossedOutputGageRNR gageRNRAnovaCrossedOutputGageRNR = results.GageRNR;
             IList<string> headers = new List<string>(new string[] { "요인", "분산", "%분산의 기여율" });
 
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
             for (var i = 0; i < 7; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add("전체 Gage R&R");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.VariacePercentage);
+                        rowHeaders.Add("전체 Gage R&R");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.Variance);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.VariacePercentage);
                         break;
                     case 1:
-                        bodies1.Add(new string(' ', 2) + "반복성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "반복성");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.Variance);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.VariacePercentage);
                         break;
                     case 2:
-                        bodies1.Add(new string(' ', 2) + "재현성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "재현성");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.Variance);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.VariacePercentage);
                         break;
                     case 3:
-                        bodies1.Add(new string(' ', 4) + $"{userInputColumn.operators}");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.operators}");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.Variance);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.Operators.VariacePercentage);
                         break;
                     case 4:
                         // This uses the same inclusion test as the SD table, except that it checks
@@ -189,26 +189,26 @@ namespace CommonQILibrary
                         // alike.
                         if (gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators != null && gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.Variance != "*" && Convert.ToDouble(results.TableWithInteraction.SamplesCrossOperators.P) < gageRnROptions.removeInteraction)
                         {
-                            bodies1.Add(new string(' ', 4) + $"{userInputColumn.operators} * {userInputColumn.partNumbers}");
-                            bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.Variance);
-                            bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.VariacePercentage);
+                            rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.operators} * {userInputColumn.partNumbers}");
+                            rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.Variance);
+                            rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.VariacePercentage);
                         }
                         break;
                     case 5:
-                        bodies1.Add("부품 대 부품");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.VariacePercentage);
+                        rowHeaders.Add("부품 대 부품");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.Variance);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.VariacePercentage);
                         break;
                     case 6:
-                        bodies3.Add("전체 분산");
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.Variance);
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.VariacePercentage);
+                        sumRowHeaders.Add("전체 분산");
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.Variance);
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.VariacePercentage);
                         break;
                 }
             }
 
             // The "Gage R&R" caption is passed here, so this table appears as the titled one.
-            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Gage R&R");
+            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas, "Gage R&R");
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
@@ -227,63 +227,63 @@ namespace CommonQILibrary
 
             IList<string> headers = new List<string>(new string[] { "요인", "자유도(df)", "제곱합(SS)", "제곱 평균(MS)", "등분산비(Fo)", "유의 확률(p-값)" });
 
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
 
             for (var i = 0; i < 5; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add(userInputColumn.partNumbers);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.MeanSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.F);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.P);
+                        rowHeaders.Add(userInputColumn.partNumbers);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.F);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.P);
                         break;
                     case 1:
-                        bodies1.Add(userInputColumn.operators);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators2.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators2.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators2.MeanSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators2.F);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators2.P);
+                        rowHeaders.Add(userInputColumn.operators);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators2.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators2.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators2.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators2.F);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators2.P);
                         break;
                     case 2:
-                        bodies1.Add($"{userInputColumn.partNumbers} * {userInputColumn.operators}");
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.MeanSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.F);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.P);
+                        rowHeaders.Add($"{userInputColumn.partNumbers} * {userInputColumn.operators}");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.F);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamplesCrossOperators2.P);
                         break;
                     case 3:
-                        bodies1.Add("Repeatability");
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability2.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability2.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability2.MeanSquares);
+                        rowHeaders.Add("Repeatability");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability2.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability2.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability2.MeanSquares);
                         // Repeatability has no F or p-value, so nulls fill those cells and keep
                         // the row at five cells.
-                        bodies2.Add(null);
-                        bodies2.Add(null);
+                        rowDatas.Add(null);
+                        rowDatas.Add(null);
                         break;
                     case 4:
-                        bodies3.Add("Total");
-                        bodies4.Add(gageRNRAnovaCrossedOutputTotal.DegreeOfFreedom);
-                        bodies4.Add(gageRNRAnovaCrossedOutputTotal.SumOfSquares);
+                        sumRowHeaders.Add("Total");
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputTotal.DegreeOfFreedom);
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputTotal.SumOfSquares);
                         // The total row carries only df and SS. Three nulls keep it as wide as the
                         // header.
-                        bodies4.Add(null);
-                        bodies4.Add(null);
-                        bodies4.Add(null);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
                         break;
                 }
             }
 
-            StringBuilder gageRnWithTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Two-Way ANOVA Table With Interaction");
+            StringBuilder gageRnWithTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas, "Two-Way ANOVA Table With Interaction");
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithTable.ToString().Replace("$", "$$"));   
         }
@@ -302,52 +302,52 @@ namespace CommonQILibrary
             IList<string> headers = new List<string>(new string[] { "요인", "자유도(df)", "제곱합(SS)", "제곱 평균(MS)", "등분산비(Fo)", "유의 확률(p-값)" });
 
             
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
 
             for (var i = 0; i < 4; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add(userInputColumn.partNumbers);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.MeanSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.F);
-                        bodies2.Add(gageRNRAnovaCrossedOutputSamples.P);
+                        rowHeaders.Add(userInputColumn.partNumbers);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.F);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputSamples.P);
                         break;
                     case 1:
-                        bodies1.Add(userInputColumn.operators);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators.MeanSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators.F);
-                        bodies2.Add(gageRNRAnovaCrossedOutputOperators.P);
+                        rowHeaders.Add(userInputColumn.operators);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators.F);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputOperators.P);
                         break;
                     case 2:
-                        bodies1.Add("Repeatability");
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability3.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability3.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaCrossedOutputRepeatability3.MeanSquares);
-                        bodies2.Add(null);
-                        bodies2.Add(null);
+                        rowHeaders.Add("Repeatability");
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability3.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability3.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaCrossedOutputRepeatability3.MeanSquares);
+                        rowDatas.Add(null);
+                        rowDatas.Add(null);
                         break;
                     case 3:
-                        bodies3.Add("Total");
-                        bodies4.Add(gageRNRAnovaCrossedOutputTotal.DegreeOfFreedom);
-                        bodies4.Add(gageRNRAnovaCrossedOutputTotal.SumOfSquares);
-                        bodies4.Add(null);
-                        bodies4.Add(null);
-                        bodies4.Add(null);
+                        sumRowHeaders.Add("Total");
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputTotal.DegreeOfFreedom);
+                        sumRowDatas.Add(gageRNRAnovaCrossedOutputTotal.SumOfSquares);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
                         break;
                 }
             }
 
 
-            StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Two-Way ANOVA Table Without Interaction");
+            StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas, "Two-Way ANOVA Table Without Interaction");
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString().Replace("$", "$$"));
         }
@@ -365,54 +365,54 @@ namespace CommonQILibrary
 
             IList<string> headers = new List<string>(new string[] { "요인", "자유도(df)", "제곱합(SS)", "제곱 평균(MS)", "등분산비(Fo)", "유의 확률(p-값)" });
 
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
 
             for (var i = 0; i < 4; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add(userInputColumn.operators);
-                        bodies2.Add(gageRNRAnovaNestedOutputOperators.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaNestedOutputOperators.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaNestedOutputOperators.MeanSquares);
-                        bodies2.Add(gageRNRAnovaNestedOutputOperators.F);
-                        bodies2.Add(gageRNRAnovaNestedOutputOperators.P);
+                        rowHeaders.Add(userInputColumn.operators);
+                        rowDatas.Add(gageRNRAnovaNestedOutputOperators.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaNestedOutputOperators.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaNestedOutputOperators.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaNestedOutputOperators.F);
+                        rowDatas.Add(gageRNRAnovaNestedOutputOperators.P);
                         break;
                     case 1:
                         // The label "part (operator)" is the usual notation for a factor nested
                         // within another.
-                        bodies1.Add($"{userInputColumn.partNumbers} ({userInputColumn.operators})");
-                        bodies2.Add(gageRNRAnovaNestedOutputSamplesOnOperators.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaNestedOutputSamplesOnOperators.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaNestedOutputSamplesOnOperators.MeanSquares);
-                        bodies2.Add(gageRNRAnovaNestedOutputSamplesOnOperators.F);
-                        bodies2.Add(gageRNRAnovaNestedOutputSamplesOnOperators.P);
+                        rowHeaders.Add($"{userInputColumn.partNumbers} ({userInputColumn.operators})");
+                        rowDatas.Add(gageRNRAnovaNestedOutputSamplesOnOperators.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaNestedOutputSamplesOnOperators.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaNestedOutputSamplesOnOperators.MeanSquares);
+                        rowDatas.Add(gageRNRAnovaNestedOutputSamplesOnOperators.F);
+                        rowDatas.Add(gageRNRAnovaNestedOutputSamplesOnOperators.P);
                         break;
                     case 2:
-                        bodies1.Add("Repeatability");
-                        bodies2.Add(gageRNRAnovaNestedOutputRepeatability2.DegreeOfFreedom);
-                        bodies2.Add(gageRNRAnovaNestedOutputRepeatability2.SumOfSquares);
-                        bodies2.Add(gageRNRAnovaNestedOutputRepeatability2.MeanSquares);
-                        bodies2.Add(null);
-                        bodies2.Add(null);
+                        rowHeaders.Add("Repeatability");
+                        rowDatas.Add(gageRNRAnovaNestedOutputRepeatability2.DegreeOfFreedom);
+                        rowDatas.Add(gageRNRAnovaNestedOutputRepeatability2.SumOfSquares);
+                        rowDatas.Add(gageRNRAnovaNestedOutputRepeatability2.MeanSquares);
+                        rowDatas.Add(null);
+                        rowDatas.Add(null);
                         break;
                     case 3:
-                        bodies3.Add("Total");
-                        bodies4.Add(gageRNRAnovaNestedOutputTotal.DegreeOfFreedom);
-                        bodies4.Add(gageRNRAnovaNestedOutputTotal.SumOfSquares);
-                        bodies4.Add(null);
-                        bodies4.Add(null);
-                        bodies4.Add(null);
+                        sumRowHeaders.Add("Total");
+                        sumRowDatas.Add(gageRNRAnovaNestedOutputTotal.DegreeOfFreedom);
+                        sumRowDatas.Add(gageRNRAnovaNestedOutputTotal.SumOfSquares);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
+                        sumRowDatas.Add(null);
                         break;
                 }
             }
 
 
-            StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
+            StringBuilder gageRnWithoutTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas);
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnWithoutTable.ToString().Replace("$", "$$"));
         }
@@ -424,46 +424,46 @@ namespace CommonQILibrary
         /// </summary>
         private static void createUpperGageRnRNestedAnovaTable(GageRNRAnovaNestedOutputContents results, UserInputColumn userInputColumn, ref string htmlTXT)
         {
-            GageRNRAnovaNestedOutputGageRNR gageRNRAnovaCrossedOutputGageRNR = results.GageRNR;
+            GageRNRAnovaNestedOutputGageRNR gageRNRAnovaNestedOutputGageRNR = results.GageRNR;
             IList<string> headers = new List<string>(new string[] { "요인", "분산", "%분산의 기여율" });
 
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
             for (var i = 0; i < 6; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add("전체 Gage R&R");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.VariacePercentage);
+                        rowHeaders.Add("전체 Gage R&R");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.Variance);
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.VariacePercentage);
                         break;
                     case 1:
-                        bodies1.Add(new string(' ', 2) + "반복성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "반복성");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Repeatability.Variance);
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Repeatability.VariacePercentage);
                         break;
                     case 2:
-                        bodies1.Add(new string(' ', 2) + "재현성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "재현성");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Reproducibility.Variance);
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Reproducibility.VariacePercentage);
                         break;
                     case 3:
-                        bodies1.Add(new string(' ', 4) + $"{userInputColumn.partNumbers} ({userInputColumn.operators})");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.Variance);
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.partNumbers} ({userInputColumn.operators})");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.PartToPart.Variance);
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.PartToPart.VariacePercentage);
                         break;
                     case 4:
-                        bodies3.Add("전체 분산");
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.Variance);
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.VariacePercentage);
+                        sumRowHeaders.Add("전체 분산");
+                        sumRowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalVariation.Variance);
+                        sumRowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalVariation.VariacePercentage);
                         break;
                 }
             }
 
-            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Gage R&R");
+            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas, "Gage R&R");
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
@@ -475,77 +475,77 @@ namespace CommonQILibrary
         /// </summary>
         private static void createLowerGageRnRNestedAnovaTable(GageRNRAnovaNestedOutputContents results, UserInputColumn userInputColumn, ref string htmlTXT, GageRnROptions gageRnROptions)
         {
-            GageRNRAnovaNestedOutputGageRNR gageRNRAnovaCrossedOutputGageRNR = results.GageRNR;
+            GageRNRAnovaNestedOutputGageRNR gageRNRAnovaNestedOutputGageRNR = results.GageRNR;
             var studyVariation = gageRnROptions.studyVariation;
             var tolerance = gageRnROptions.tolerance;
 
             var headers = new List<string>(tolerance != 0 ? new string[] { "요인", "표준편차 (SD)", $"연구변동 ({studyVariation} x SD)", "%연구변동 대비 (%SV)", "%공차대비 (SV/Toler)" } : new string[] { "요인", "표준편차 (SD)", $"연구변동 ({studyVariation} x SD)", "%연구변동 대비 (%SV)" });
 
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
 
             for (var i = 0; i < 5; i++)
             {
                 switch (i)
                 {
                     case 0:
-                        bodies1.Add("전체 Gage R&R");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add("전체 Gage R&R");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 1:
-                        bodies1.Add(new string(' ', 2) + "반복성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 2) + "반복성");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 2:
-                        bodies1.Add(new string(' ', 2) + "재현성");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 2) + "재현성");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 3:
                         // This row shows the PartToPart SD under the nested label and indented as
                         // part of reproducibility, matching the nested variance table.
-                        bodies1.Add(new string(' ', 4) + $"{userInputColumn.partNumbers} ({userInputColumn.operators})");
-                        bodies2.Add(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation);
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies2.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        rowHeaders.Add(new string(' ', 4) + $"{userInputColumn.partNumbers} ({userInputColumn.operators})");
+                        rowDatas.Add(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation);
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation).ToString("F5"));
+                        rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies2.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                     case 4:
-                        bodies3.Add("전체 분산");
-                        bodies4.Add(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation);
-                        bodies4.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation).ToString("F5"));
-                        bodies4.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
+                        sumRowHeaders.Add("전체 분산");
+                        sumRowDatas.Add(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation);
+                        sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation).ToString("F5"));
+                        sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            bodies4.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
                         }
                         break;
                 }
             }
 
-            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4);
+            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas);
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString().Replace("$", "$$"));
         }
@@ -558,43 +558,43 @@ namespace CommonQILibrary
         {
             GageRNRXbarROutputGageRNR gageRNRXbarROutputGageRNR = results.GageRNR;
             IList<string> headers = new List<string>(new string[] { "요인", "분산", "%분산의 기여율" });
-            IList<string> bodies1 = new List<string>();
-            IList<string> bodies2 = new List<string>();
-            IList<string> bodies3 = new List<string>();
-            IList<string> bodies4 = new List<string>();
+            IList<string> rowHeaders = new List<string>();
+            IList<string> rowDatas = new List<string>();
+            IList<string> sumRowHeaders = new List<string>();
+            IList<string> sumRowDatas = new List<string>();
             for(int i = 0; i < 5; i++)
             {
                 switch(i)
                 {
                     case 0:
-                        bodies1.Add("전체 Gage R&R");
-                        bodies2.Add(gageRNRXbarROutputGageRNR.TotalGageRNR.Variance);
-                        bodies2.Add(gageRNRXbarROutputGageRNR.TotalGageRNR.VariacePercentage);
+                        rowHeaders.Add("전체 Gage R&R");
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.TotalGageRNR.Variance);
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.TotalGageRNR.VariacePercentage);
                         break;
                     case 1:
-                        bodies1.Add(new string(' ', 2) + "반복성");
-                        bodies2.Add(gageRNRXbarROutputGageRNR.Repeatability.Variance);
-                        bodies2.Add(gageRNRXbarROutputGageRNR.Repeatability.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "반복성");
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.Repeatability.Variance);
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.Repeatability.VariacePercentage);
                         break;
                     case 2:
-                        bodies1.Add(new string(' ', 2) + "재현성");
-                        bodies2.Add(gageRNRXbarROutputGageRNR.Reproducibility.Variance);
-                        bodies2.Add(gageRNRXbarROutputGageRNR.Reproducibility.VariacePercentage);
+                        rowHeaders.Add(new string(' ', 2) + "재현성");
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.Reproducibility.Variance);
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.Reproducibility.VariacePercentage);
                         break;
                     case 3:
-                        bodies1.Add("부품 대 부품");
-                        bodies2.Add(gageRNRXbarROutputGageRNR.PartToPart.Variance);
-                        bodies2.Add(gageRNRXbarROutputGageRNR.PartToPart.VariacePercentage);
+                        rowHeaders.Add("부품 대 부품");
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.PartToPart.Variance);
+                        rowDatas.Add(gageRNRXbarROutputGageRNR.PartToPart.VariacePercentage);
                         break;
                     case 4:
-                        bodies3.Add("전체 분산");
-                        bodies4.Add(gageRNRXbarROutputGageRNR.TotalVariation.Variance);
-                        bodies4.Add(gageRNRXbarROutputGageRNR.TotalVariation.VariacePercentage);
+                        sumRowHeaders.Add("전체 분산");
+                        sumRowDatas.Add(gageRNRXbarROutputGageRNR.TotalVariation.Variance);
+                        sumRowDatas.Add(gageRNRXbarROutputGageRNR.TotalVariation.VariacePercentage);
                         break;
                 }
             }
 
-            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, bodies1, bodies2, bodies3, bodies4, "Gage R&R");
+            StringBuilder gageRnTable = HTMLManager.CreateIncludeThTableHTML(headers, rowHeaders, rowDatas, sumRowHeaders, sumRowDatas, "Gage R&R");
 
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", gageRnTable.ToString());
         }
