@@ -26,7 +26,7 @@ namespace CommonQILibrary
             double pValue = Convert.ToDouble(results.TableWithInteraction.SamplesCrossOperators.P);
 
             // The interaction template is used only when the part-by-operator interaction p-value
-            // falls below the threshold; the check at line 88 must use the same test so that
+            // falls below the threshold; the check further down must use the same test so that
             // placeholders exist in the chosen template.
             if (pValue < removeInteraction)
                 html_url = @"report_measurement_anova_interaction.html";
@@ -39,7 +39,7 @@ namespace CommonQILibrary
             double GRR_SV = getGageRnRValue(results, confidenceLevel);
 
             //공차 0인 경우 공차 관련 항목 숨김.
-            if (tolerance == 0d || tolerance == 0)
+            if (tolerance == 0)
             {
                 // Adds an inline style to every element named includeToler, hiding tolerance-based
                 // rows. The tolerance ratios below are still computed and divide by zero, giving
@@ -104,7 +104,7 @@ namespace CommonQILibrary
             reportTXT = Regex.Replace(reportTXT, @"@{results.Reproducibility.VariacePercentage}", results.GageRNR.Reproducibility.VariacePercentage);
 
             // These placeholders exist only in the interaction template, so they are filled only
-            // under the same condition that selected it at line 32.
+            // under the same condition that selected it above.
             if (pValue < removeInteraction)
             {
                 reportTXT = Regex.Replace(reportTXT, @"@{results.repeatabilityWithInteraction.ms}", results.TableWithInteraction.Repeatability.MeanSquares);

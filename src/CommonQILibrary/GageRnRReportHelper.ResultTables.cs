@@ -51,10 +51,10 @@ namespace CommonQILibrary
                         // A total SD of zero does not throw here. Double division gives NaN or
                         // Infinity, which is then printed as text.
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
-                        if (tolerance != 0 || tolerance != 0)
+                        if (tolerance != 0)
                         {
 
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 1:
@@ -68,7 +68,7 @@ namespace CommonQILibrary
                         if (tolerance != 0)
                         {
 
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 2:
@@ -79,7 +79,7 @@ namespace CommonQILibrary
                         if (tolerance != 0)
                         {
 
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 3:
@@ -90,7 +90,7 @@ namespace CommonQILibrary
                         if (tolerance != 0)
                         {
 
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.Operators.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 4:
@@ -103,7 +103,7 @@ namespace CommonQILibrary
                             if (tolerance != 0)
                             {
 
-                                rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                                rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.SamplesCrossOperators.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                             }
                         }
                         break;
@@ -114,7 +114,7 @@ namespace CommonQILibrary
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 6:
@@ -129,7 +129,7 @@ namespace CommonQILibrary
                         sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaCrossedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                 }
@@ -497,7 +497,7 @@ namespace CommonQILibrary
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalGageRNR.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 1:
@@ -507,7 +507,7 @@ namespace CommonQILibrary
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Repeatability.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 2:
@@ -517,7 +517,7 @@ namespace CommonQILibrary
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.Reproducibility.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 3:
@@ -529,7 +529,7 @@ namespace CommonQILibrary
                         rowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            rowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.PartToPart.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                     case 4:
@@ -539,7 +539,7 @@ namespace CommonQILibrary
                         sumRowDatas.Add((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) / Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * 100).ToString("F2"));
                         if (tolerance != 0)
                         {
-                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                            sumRowDatas.Add(((Convert.ToDouble(gageRNRAnovaNestedOutputGageRNR.TotalVariation.StandardDeviation) * studyVariation) / tolerance * 100).ToString("F5"));
                         }
                         break;
                 }

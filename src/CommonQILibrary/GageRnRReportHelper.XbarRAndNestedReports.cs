@@ -189,7 +189,7 @@ namespace CommonQILibrary
         /// </summary>
         public static string GetReportTitle(GageStudyType type)
         {
-            var title = default(string);
+            string title = null;
             switch (type)
             {
                 case GageStudyType.nonDestructiveANOVA:

@@ -47,35 +47,35 @@ namespace CommonQILibrary
                         // The tolerance share uses the study variation, not the SD. For example,
                         // SD 0.02 with a multiplier of 6 and a tolerance of 1.2 gives 0.12 / 1.2 *
                         // 100 = 10.00000.
-                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.TotalGageRNR.StandardDeviation) * studyVariation / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.TotalGageRNR.StandardDeviation) * studyVariation / tolerance * 100).ToString("F5"));
                         break;
                     case 1:
                         rowHeaders.Add(new string(' ', 2) + "반복성");
                         rowDatas.Add(gageRnR.Repeatability.StandardDeviation);
                         rowDatas.Add((Convert.ToDouble(gageRnR.Repeatability.StandardDeviation) * studyVariation).ToString("F5"));
                         rowDatas.Add((Convert.ToDouble(gageRnR.Repeatability.StandardDeviation) / (Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation)) * 100).ToString("F2"));
-                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.Repeatability.StandardDeviation) * studyVariation / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.Repeatability.StandardDeviation) * studyVariation / tolerance * 100).ToString("F5"));
                         break;
                     case 2:
                         rowHeaders.Add(new string(' ', 2) + "재현성");
                         rowDatas.Add(gageRnR.Reproducibility.StandardDeviation);
                         rowDatas.Add((Convert.ToDouble(gageRnR.Reproducibility.StandardDeviation) * studyVariation).ToString("F5"));
                         rowDatas.Add((Convert.ToDouble(gageRnR.Reproducibility.StandardDeviation) / (Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation)) * 100).ToString("F2"));
-                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.Reproducibility.StandardDeviation) * studyVariation / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.Reproducibility.StandardDeviation) * studyVariation / tolerance * 100).ToString("F5"));
                         break;
                     case 3:
                         rowHeaders.Add("부품 대 부품");
                         rowDatas.Add(gageRnR.PartToPart.StandardDeviation);
                         rowDatas.Add((Convert.ToDouble(gageRnR.PartToPart.StandardDeviation) * studyVariation).ToString("F5"));
                         rowDatas.Add((Convert.ToDouble(gageRnR.PartToPart.StandardDeviation) / (Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation)) * 100).ToString("F2"));
-                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.PartToPart.StandardDeviation) * studyVariation / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                        if (tolerance != 0) rowDatas.Add((Convert.ToDouble(gageRnR.PartToPart.StandardDeviation) * studyVariation / tolerance * 100).ToString("F5"));
                         break;
                     case 4:
                         sumRowHeaders.Add("전체 분산");
                         sumRowDatas.Add(gageRnR.TotalVariation.StandardDeviation);
                         sumRowDatas.Add((Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation) * studyVariation).ToString("F5"));
                         sumRowDatas.Add((Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation) / (Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation)) * 100).ToString("F2"));
-                        if (tolerance != 0) sumRowDatas.Add((Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation) * studyVariation / Convert.ToDouble(tolerance) * 100).ToString("F5"));
+                        if (tolerance != 0) sumRowDatas.Add((Convert.ToDouble(gageRnR.TotalVariation.StandardDeviation) * studyVariation / tolerance * 100).ToString("F5"));
                         break;
                 }
             }

@@ -104,15 +104,13 @@ namespace CommonQILibrary
         // StDev
         public static double getXbarStDevUcl(double stDevMean, int subgroupSize, double sigma = 3)
         {
-            double stDevM = stDevMean;
-            int n = subgroupSize;
             double ucl = 0;
 
             try
             {
                 // A c4 of 0 gives Infinity or NaN rather than an exception, so the catch does not
                 // cover a subgroup size below 2.
-                ucl = stDevM + ((sigma * UBC_c(5, n) * stDevM) / (UBC_c(4, n)));
+                ucl = stDevMean + ((sigma * UBC_c(5, subgroupSize) * stDevMean) / (UBC_c(4, subgroupSize)));
             }
             catch(Exception ex)
             {
@@ -125,13 +123,11 @@ namespace CommonQILibrary
 
         public static double getXbarStDevLcl(double stDevMean, int subgroupSize, double sigma = 3)
         {
-            double stDevM = stDevMean;
-            int n = subgroupSize;
             double lcl = 0;
 
             try
             {
-                lcl = stDevM - ((sigma * UBC_c(5, n) * stDevM) / (UBC_c(4, n)));
+                lcl = stDevMean - ((sigma * UBC_c(5, subgroupSize) * stDevMean) / (UBC_c(4, subgroupSize)));
 
             }
             catch (Exception ex)
@@ -147,15 +143,14 @@ namespace CommonQILibrary
         // XbarS
         public static double getXbarSUcl(double xBar, double stDevMean, int subgroupSize, double sigma = 3)
         {
-            int n = subgroupSize;
-            double c = UBC_c(4, n);
+            double c = UBC_c(4, subgroupSize);
             double ucl = 0;
 
             try
             {
                 // For n below 2, c4 is 0 and the limit becomes Infinity or NaN without reaching
                 // the catch.
-                ucl = xBar + (sigma * ((stDevMean) / (Math.Sqrt(n) * c)));
+                ucl = xBar + (sigma * ((stDevMean) / (Math.Sqrt(subgroupSize) * c)));
             }
             catch(Exception ex)
             {
@@ -168,13 +163,12 @@ namespace CommonQILibrary
 
         public static double getXbarSLcl(double xBar, double stDevMean, int subgroupSize, double sigma = 3)
         {
-            int n = subgroupSize;
-            double c = UBC_c(4, n);
+            double c = UBC_c(4, subgroupSize);
             double lcl = 0;
 
             try
             {
-                lcl = xBar - (sigma * ((stDevMean) / (Math.Sqrt(n) * c)));
+                lcl = xBar - (sigma * ((stDevMean) / (Math.Sqrt(subgroupSize) * c)));
             }
             catch (Exception ex)
             {
@@ -385,15 +379,14 @@ namespace CommonQILibrary
         // Xbar_R
         public static double getXbarRUcl(double xBar, double range, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
             // d2 is 0 when the size is outside 1..100, so the division yields Infinity instead of
             // throwing.
-            double d2 = UBC_d(2, subgroup);
+            double d2 = UBC_d(2, subgroupSize);
             double ucl = 0;
 
             try
             {
-                ucl = xBar + (sigma * range / (Math.Sqrt(subgroup) * d2));
+                ucl = xBar + (sigma * range / (Math.Sqrt(subgroupSize) * d2));
             }
             catch(Exception ex)
             {
@@ -405,12 +398,11 @@ namespace CommonQILibrary
 
         public static double getXbarRLcl(double xBar, double range, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
-            double d2 = UBC_d(2, subgroup);
+            double d2 = UBC_d(2, subgroupSize);
             double lcl = 0;
             try
             {
-                lcl = xBar - (sigma * range / (Math.Sqrt(subgroup) * d2));
+                lcl = xBar - (sigma * range / (Math.Sqrt(subgroupSize) * d2));
             }
             catch(Exception ex)
             {
@@ -423,9 +415,8 @@ namespace CommonQILibrary
         // Range
         public static double getXbarRRangeUcl(double range, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
-            double d2 = UBC_d(2, subgroup);
-            double d3 = UBC_d(3, subgroup);
+            double d2 = UBC_d(2, subgroupSize);
+            double d3 = UBC_d(3, subgroupSize);
             double ucl = 0;
             try
             {
@@ -445,9 +436,8 @@ namespace CommonQILibrary
 
         public static double getXbarRRangeLcl(double range, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
-            double d2 = UBC_d(2, subgroup);
-            double d3 = UBC_d(3, subgroup);
+            double d2 = UBC_d(2, subgroupSize);
+            double d3 = UBC_d(3, subgroupSize);
             double lcl = 0;
             try
             {
@@ -524,18 +514,16 @@ namespace CommonQILibrary
         // NP
         public static double getNpUCL(double xbar, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
             // p is the average defective fraction, derived from the average count xbar and the
             // subgroup size.
-            var p = xbar / subgroup;
+            var p = xbar / subgroupSize;
 
             return xbar + sigma * Math.Sqrt(xbar * (1 - p));
         }
 
         public static double getNpLCL(double xbar, int subgroupSize, double sigma = 3)
         {
-            int subgroup = subgroupSize;
-            var p = xbar / subgroup;
+            var p = xbar / subgroupSize;
 
             // A count cannot be negative, so the limit is clamped at 0 as for the p and u charts.
             return Math.Max(xbar - sigma * Math.Sqrt(xbar * (1 - p)), 0);
@@ -546,14 +534,12 @@ namespace CommonQILibrary
 
         public static double getPUCL(double pbar, int sampleSize, double sigma = 3)
         {
-            int n = sampleSize;
-            return pbar + sigma * Math.Sqrt(pbar * (1 - pbar) / n);
+            return pbar + sigma * Math.Sqrt(pbar * (1 - pbar) / sampleSize);
         }
 
         public static double getPLCL(double pbar, int sampleSize, double sigma = 3)
         {
-            int n = sampleSize;
-            return Math.Max(pbar - sigma * Math.Sqrt(pbar * (1 - pbar) / n), 0);
+            return Math.Max(pbar - sigma * Math.Sqrt(pbar * (1 - pbar) / sampleSize), 0);
         }
 
         // P' chart
@@ -621,14 +607,12 @@ namespace CommonQILibrary
 
         public static double getUUCL(double ubar, double sampleSize, double sigma = 3)
         {
-            double n = sampleSize;
-            return ubar + sigma * Math.Sqrt(ubar / n);
+            return ubar + sigma * Math.Sqrt(ubar / sampleSize);
         }
 
         public static double getULCL(double ubar, double sampleSize, double sigma = 3)
         {
-            double n = sampleSize;
-            return Math.Max(ubar - sigma * Math.Sqrt(ubar/ n),0);
+            return Math.Max(ubar - sigma * Math.Sqrt(ubar/ sampleSize),0);
         }
 
         // U' chart
@@ -755,7 +739,7 @@ namespace CommonQILibrary
             }
             else
             {
-                convertNdc = (int)Convert.ToInt32(Math.Truncate(sourceNdc));
+                convertNdc = Convert.ToInt32(Math.Truncate(sourceNdc));
             }
             return convertNdc;
         }

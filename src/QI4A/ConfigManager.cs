@@ -98,7 +98,7 @@ namespace QI4A
                 string newConfigJson = JsonConvert.SerializeObject(ProgramOptions);
                 // Overwrites the whole file with the current options; failures return false
                 // instead of throwing.
-                File.WriteAllText(configFilePath, JsonConvert.SerializeObject(ProgramOptions), Encoding.UTF8);
+                File.WriteAllText(configFilePath, newConfigJson, Encoding.UTF8);
 
                 log.Debug($"Global Configuration Save | {configFilePath} - {newConfigJson}");
             }
