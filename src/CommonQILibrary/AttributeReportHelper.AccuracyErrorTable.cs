@@ -17,28 +17,28 @@ namespace CommonQILibrary
             dynamic results;
             if (attributeRNRKnownResults != null) results = attributeRNRKnownResults;
             else results = attributeRNRKnownSignalResults;
-            var summary = results.Accuracy;
-            var confusionMatrix = results.AlphaError;
-            var scoreSummary = results.BetaError;
-            var resultDetails = results.Accuracy.Total.ConfidenceRate;
+            var accuracy = results.Accuracy;
+            var alphaError = results.AlphaError;
+            var betaError = results.BetaError;
+            var confidenceRate = results.Accuracy.Total.ConfidenceRate;
 
             IList<string> headerList = new List<string> { "평가자", "유효성(%)", "제1종의 과오 (α-오류) (%)", "제2종의 과오 (β-오류) (%)" };
 
-            IList<string> c1Values = new List<string>();
-            IList<string> c2Values = new List<string>();
+            IList<string> appraiserNames = new List<string>();
+            IList<string> appraiserValues = new List<string>();
             // Assumes the AlphaError and BetaError appraiser lists are at least as long as
             // Accuracy's, in the same appraiser order.
-            for (var i = 0; i < summary.Appraisers.Count; i++)
+            for (var i = 0; i < accuracy.Appraisers.Count; i++)
             {
-                c1Values.Add((string)summary.Appraisers[i].Name);
+                appraiserNames.Add((string)accuracy.Appraisers[i].Name);
                 // Three values per appraiser, in header order: effectiveness, then α, then β.
-                c2Values.Add((string)summary.Appraisers[i].Value);
-                c2Values.Add((string)confusionMatrix.Appraisers[i].Value);
-                c2Values.Add((string)scoreSummary.Appraisers[i].Value);
+                appraiserValues.Add((string)accuracy.Appraisers[i].Value);
+                appraiserValues.Add((string)alphaError.Appraisers[i].Value);
+                appraiserValues.Add((string)betaError.Appraisers[i].Value);
             }
 
-            StringBuilder includeTable = QI4A.HTMLManager.CreateIncludeThTfootTableHTML(headerList, c1Values, c2Values, null, null,
-                new string[] { "Confidence rate = "+resultDetails });
+            StringBuilder includeTable = QI4A.HTMLManager.CreateIncludeThTfootTableHTML(headerList, appraiserNames, appraiserValues, null, null,
+                new string[] { "Confidence rate = "+confidenceRate });
             // Regex.Replace reads a '$' in a replacement as a substitution token, so it is doubled.
             String result = Regex.Replace(QI4A.HTMLManager.GetHtmlForResultTable(), "@{title}", defaultTitle.Replace("$", "$$"));
             return Regex.Replace(result, "<div id=\"next\"></div>", includeTable.ToString());

@@ -17,7 +17,7 @@ namespace CommonQILibrary
             // 최소 일치율을 가지는 평가자를 저장 하는 리스트 
             IList<string> MinKappaPercentAppraisers = new List<string>();
             // 기준 대비 평가자별 효과성 값을 저장하는 리스트
-            IList<double> minAppraisersVSStandardsEffectivenessValues = new List<double>();
+            IList<double> appraisersVSStandardsEffectivenessValues = new List<double>();
 
             // Bool 평가 방법(attributeRNRKnownResults), Real 평가 방법(attributeRNRKnownSignalResults)
             //결론값
@@ -103,7 +103,7 @@ namespace CommonQILibrary
             returnStr += "기준 대비 측정자별 효과성의 경우 ";
                 foreach (dynamic Accuracy in attributeResults.Accuracy.Appraisers)
                 {
-                    minAppraisersVSStandardsEffectivenessValues.Add((Convert.ToDouble((string)Accuracy.Value)));
+                    appraisersVSStandardsEffectivenessValues.Add((Convert.ToDouble((string)Accuracy.Value)));
                 }
                 // The average is rounded to a whole number first, so 89.6 counts as 90 and is
                 // rated suitable.
@@ -123,14 +123,14 @@ namespace CommonQILibrary
                 foreach (dynamic Accuracy in attributeResults.Accuracy.Appraisers)
                 {
                     // Every appraiser tied at the minimum effectiveness is named.
-                    if (Convert.ToDouble((string)Accuracy.Value) == minAppraisersVSStandardsEffectivenessValues.Min())
+                    if (Convert.ToDouble((string)Accuracy.Value) == appraisersVSStandardsEffectivenessValues.Min())
                     {
                         returnStr += string.Format(" 측정자 {0},", Accuracy.Name);
                     }
                 }
                 // Removes the trailing comma left by the last appraiser name.
                 returnStr = returnStr.Substring(0,returnStr.Length-1);
-                returnStr += string.Format("의 효과성이 {0}%로 가장 낮다.<br>", minAppraisersVSStandardsEffectivenessValues.Min());
+                returnStr += string.Format("의 효과성이 {0}%로 가장 낮다.<br>", appraisersVSStandardsEffectivenessValues.Min());
 
                 
             
@@ -138,23 +138,23 @@ namespace CommonQILibrary
             
                 dynamic alphaErrors = attributeResults.AlphaError.Appraisers;
                 dynamic betaErrors = attributeResults.BetaError.Appraisers;
-                double autoUpperLimit = 0;
-                double autoBottomLimit = 0;
+                double maxAlphaError = 0;
+                double maxBetaError = 0;
 
                 foreach (dynamic alphaError in alphaErrors)
                 {
                     double numresult;
                     if (double.TryParse(alphaError.Value.ToString(), out numresult))
                     {
-                        // Zero means the limit is not set yet. A zero reading is simply replaced
+                        // Zero means no value is recorded yet. A zero reading is simply replaced
                         // by the next value, so the result is the largest alpha error.
-                        if (autoUpperLimit == 0)
+                        if (maxAlphaError == 0)
                         {
-                            autoUpperLimit = numresult;
+                            maxAlphaError = numresult;
                         }
-                        else if (autoUpperLimit < numresult)
+                        else if (maxAlphaError < numresult)
                         {
-                            autoUpperLimit = numresult;
+                            maxAlphaError = numresult;
                         }
                     }
                     else
@@ -171,13 +171,13 @@ namespace CommonQILibrary
                     if (double.TryParse(betaError.Value.ToString(), out numresult))
                     {
                         // Same rule as alpha: this ends up holding the largest beta error.
-                        if (autoBottomLimit == 0)
+                        if (maxBetaError == 0)
                         {
-                            autoBottomLimit = numresult;
+                            maxBetaError = numresult;
                         }
-                        else if (autoBottomLimit < numresult)
+                        else if (maxBetaError < numresult)
                         {
-                            autoBottomLimit = numresult;
+                            maxBetaError = numresult;
                         }
                     }
                     else
@@ -194,7 +194,7 @@ namespace CommonQILibrary
                     // values past those limits are reported as unsuitable. Otherwise, above 5%
                     // alpha or 2% beta, values past the lower limits are reported as conditionally
                     // suitable.
-                    if (autoUpperLimit > 10 || autoBottomLimit > 5)
+                    if (maxAlphaError > 10 || maxBetaError > 5)
                     {
                         if (Convert.ToDouble(alphaErrors[i].Value.ToString()) > 10 || Convert.ToDouble(betaErrors[i].Value.ToString()) > 5)
                         {
@@ -211,7 +211,7 @@ namespace CommonQILibrary
                             returnStr += string.Format("β 오류가 {0}%로 부적합, ", betaErrors[i].Value);
                         }
                     }
-                    else if (autoUpperLimit > 5 || autoBottomLimit > 2)
+                    else if (maxAlphaError > 5 || maxBetaError > 2)
                     {
                         if (Convert.ToDouble(alphaErrors[i].Value.ToString()) > 5 || Convert.ToDouble(betaErrors[i].Value.ToString()) > 2)
                         {

@@ -575,7 +575,7 @@ namespace CommonQILibrary
         {
             IList<double> pDrift = new List<double>();
             IList<double> sigmaPi = new List<double>();
-            IList<double> ulimit = new List<double>();
+            IList<double> llimit = new List<double>();
             // Step 1
             for (int i = 0; i < dataList.Count; i++)
             {
@@ -589,9 +589,9 @@ namespace CommonQILibrary
             double MRbar = getMovingRangeList(pDrift).Average() / 1.128;
             foreach (double cursigmaPi in sigmaPi)
             {
-                ulimit.Add(Math.Max(pbar - sigma * cursigmaPi * MRbar, 0));
+                llimit.Add(Math.Max(pbar - sigma * cursigmaPi * MRbar, 0));
             }
-            return ulimit;
+            return llimit;
         }
         #endregion Calculation for P
         #region Calculation for C, U
@@ -642,26 +642,26 @@ namespace CommonQILibrary
 
         public static IList<double> getLaneyULCL(double ubar, IList<double> dataList, IList<double> subDataList, double sigma = 3)
         {
-            IList<double> pDrift = new List<double>();
-            IList<double> sigmaPi = new List<double>();
-            IList<double> ulimit = new List<double>();
+            IList<double> uDrift = new List<double>();
+            IList<double> sigmaUi = new List<double>();
+            IList<double> llimit = new List<double>();
 
             // Step 1
             for (int i = 0; i < dataList.Count; i++)
             {
                 double data = dataList[i];
                 double subData = subDataList[i];
-                double pi = data / subData;
-                double curSigmaPi = Math.Sqrt(ubar / subData);
-                pDrift.Add((pi - ubar) / curSigmaPi);
-                sigmaPi.Add(curSigmaPi);
+                double ui = data / subData;
+                double curSigmaUi = Math.Sqrt(ubar / subData);
+                uDrift.Add((ui - ubar) / curSigmaUi);
+                sigmaUi.Add(curSigmaUi);
             }
-            double MRbar = getMovingRangeList(pDrift).Average() / 1.128;
-            foreach (double cursigmaPi in sigmaPi)
+            double MRbar = getMovingRangeList(uDrift).Average() / 1.128;
+            foreach (double cursigmaUi in sigmaUi)
             {
-                ulimit.Add(Math.Max(ubar - sigma * cursigmaPi * MRbar, 0));
+                llimit.Add(Math.Max(ubar - sigma * cursigmaUi * MRbar, 0));
             }
-            return ulimit;
+            return llimit;
         }
         #endregion Calculation for C, U
         #region Calculation for Histogram
